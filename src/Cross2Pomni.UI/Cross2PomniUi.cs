@@ -1,0 +1,10 @@
+namespace Cross2Ponmi
+{
+    public class Cross2PomniUi
+    {
+        public static void Create()
+        {
+        }
+    }
+    
+}
