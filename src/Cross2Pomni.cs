@@ -28,7 +28,7 @@ namespace Cross2Ponmi
     }
 
     [HarmonyPatch(typeof(InventoryProps), "InitializeHeldItem")]
-    public static class PatchItemRenderableTagInstantiate
+    public static class PatchInventoryPropsInitializeHeldItem
     {
         public static void Postfix(InventoryProps __instance, GameObject newInstance, ItemInstance itemInstance)
         {
