@@ -37,8 +37,7 @@ namespace Cross2Ponmi
                 return;
             }
             
-            var parent = newInstance;
-            var crossModel = parent.transform.Find("Cross(Clone)").transform.Find("CrossModel");
+            var crossModel = newInstance.transform.Find("Cross(Clone)").Find("CrossModel");
             if (!crossModel.gameObject.active)
             {
                 return;
@@ -49,7 +48,7 @@ namespace Cross2Ponmi
 
             // Create hand toy
             GameObject gameObject = UnityEngine.Object.Instantiate(PonmiAssetBundle.PonmiPrefab);
-            gameObject.transform.SetParent(parent.transform, false);
+            gameObject.transform.SetParent(newInstance.transform, false);
             gameObject.transform.localPosition = new Vector3(-0.03f, -0.082f, 0.0182f);
             gameObject.transform.localEulerAngles = new Vector3(8.0f, 50.5455f, 355.4363f);
             gameObject.transform.localScale = new Vector3(0.010f, 0.010f, 0.010f);            
