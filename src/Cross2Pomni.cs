@@ -47,11 +47,11 @@ namespace Cross2Ponmi
             crossModel.gameObject.SetActive(false);
 
             // Create hand toy
-            GameObject gameObject = UnityEngine.Object.Instantiate(PonmiAssetBundle.PonmiPrefab);
-            gameObject.transform.SetParent(newInstance.transform, false);
-            gameObject.transform.localPosition = new Vector3(-0.03f, -0.082f, 0.0182f);
-            gameObject.transform.localEulerAngles = new Vector3(8.0f, 50.5455f, 355.4363f);
-            gameObject.transform.localScale = new Vector3(0.010f, 0.010f, 0.010f);            
+            GameObject plush = UnityEngine.Object.Instantiate(PonmiAssetBundle.PonmiPrefab);
+            plush.transform.SetParent(newInstance.transform, false);
+            plush.transform.localPosition = new Vector3(-0.03f, -0.082f, 0.0182f);
+            plush.transform.localEulerAngles = new Vector3(8.0f, 50.5455f, 355.4363f);
+            plush.transform.localScale = new Vector3(0.010f, 0.010f, 0.010f);            
             
             // Set materials
             Shader shader = Shader.Find("Sons/Weapons/Lit BloodReveal Small Drops");
@@ -76,7 +76,7 @@ namespace Cross2Ponmi
                     }
                 }
             }
-            RecursiveIterate(gameObject.transform);
+            RecursiveIterate(plush.transform);
         }
     }
 
